@@ -20,7 +20,10 @@ namespace CustomXam
             get { return TransformButton; }
             set
             {
-               
+                TransformButton.scalerlocal = value.scalerlocal;
+                TransformButton.positionerlocal = value.positionerlocal;
+                TransformButton.Rotationerlocal = value.Rotationerlocal;
+                Run();
             }
         }
         public BarTop()

@@ -9,7 +9,7 @@ namespace CustomXam
         public static FireSharp.Interfaces.IFirebaseConfig FireConfig = new FireSharp.Config.FirebaseConfig
         {
             AuthSecret = "YOUR_FIREBASE_AUTH_SECRET",
-            BasePath = "https://gpsbook-db.example/"
+            BasePath = Environment.GetEnvironmentVariable("FIREBASE_BASEPATH") ?? "https://gpsbook-db.example/"
         };
 
         public static FireSharp.Interfaces.IFirebaseClient client;
@@ -38,9 +38,10 @@ namespace CustomXam
             MyData.friends += dbtime.Length+ "_";
             await GetAndSet.SendDataAsyncTask("Db/" + dbtime.Length, MyData);
             await GetAndSet.SendDataAsyncTask("LinkingParks/" + dbtime.Length, linkingpark);
+            await DbTimeGetAndSet.SetPlusTime(1);
             dbtime.LastNameSaved = MyData.name;
             dbtime.LastPassSaved = MyData.pass;
-            await DbTimeGetAndSet.SetPlusTime(1);
+            await DbTimeGetAndSet.SetDbTimeAsync();
             MessageBox.Log("Register Complete!");
             Debug0.Log("End Register");
         }

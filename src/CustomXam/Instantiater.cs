@@ -24,7 +24,7 @@ namespace CustomXam
 
         public static void ToTop(View OBJ)
         {
-
+            SceneEditor.SceneNow.MyScene.RaiseChild(OBJ);
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System;
 using System.Numerics;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using MyGlove;
 namespace CustomXam
 {
    public class LoginScreen
@@ -35,6 +34,7 @@ namespace CustomXam
             FinishButton.MyText.Text = " Login ";
             FinishButton.MyButton.Clicked += new EventHandler(delegate (object s, EventArgs e) 
             {
+                Loger();
             });
 
         }
@@ -47,7 +47,18 @@ namespace CustomXam
 
         public async void Loger()
         {
-           
+            await DbTimeGetAndSet.GetDbTimeAsyncTask();
+            for (int i = 0; i < int.Parse(FireBasePrefab.dbtime.Length); i++)
+            {
+                Data user = await FireBasePrefab.GetData<Data>(i);
+                if (user.name == NameEntry.MyInput.Text && user.pass == PassEntry.MyInput.Text)
+                {
+                    FireBasePrefab.data = user;
+                    MessageBox.Log("Login Complete!");
+                    return;
+                }
+            }
+            MessageBox.Log("Wrong Username or Password");
         }
 
     }

@@ -11,12 +11,12 @@ namespace Replicant
         public static int SecondsTime()
         {
             end = DateTime.Now;
-            return (end - start).Seconds; // returns seconds difference
+            return (int)(end - start).TotalSeconds; // returns seconds difference
         }
         public static int MiliSecondsTime()
         {
             end = DateTime.Now;
-            return (end - start).Milliseconds; // returns milliseconds difference
+            return (int)(end - start).TotalMilliseconds; // returns milliseconds difference
         }
         public static float FloatSecondsTime()
         {

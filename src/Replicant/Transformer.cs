@@ -164,6 +164,11 @@ namespace Replicant
 
             }
 
+            for (int i = 0; Childrends != null && i < Childrends.Length; i++)
+            {
+                Childrends[i].Run();
+            }
+
         }
     }
 }
