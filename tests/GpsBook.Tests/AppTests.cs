@@ -40,6 +40,7 @@ namespace GpsBook.Tests
                 Assert.Equal(700 * scale.Y, app.registerScreen.NameEntry.MyInput.TranslationY, 2);
                 Assert.Equal(400 * scale.Y, MessageBox.Box.MyButton.TranslationY, 2);
                 Assert.Equal(0, app.barTop.LogOut.MyButton.TranslationY, 2);
+                ResolutionS.DefResolutionS(1, 1);
                 app.MySlider.MySlider.Value = 0.1;
             });
             Phone.WaitFor(() => Math.Abs(app.barTop.LogOut.MyButton.TranslationY + 75 * scale.Y) < 0.01);
