@@ -1,4 +1,5 @@
 using System;
+using System.Security.Cryptography;
 using System.Text.RegularExpressions;
 using FireSharp.Extensions;
 
@@ -36,6 +37,7 @@ namespace CustomXam
             MyData.id = dbtime.Length;
             MyData.friends= "";
             MyData.friends += dbtime.Length+ "_";
+            MyData.pass = await System.Threading.Tasks.Task.Run(() => HashPass(MyData.pass, null));
             await GetAndSet.SendDataAsyncTask("Db/" + dbtime.Length, MyData);
             await GetAndSet.SendDataAsyncTask("LinkingParks/" + dbtime.Length, linkingpark);
             await DbTimeGetAndSet.SetPlusTime(1);
@@ -44,6 +46,25 @@ namespace CustomXam
             await DbTimeGetAndSet.SetDbTimeAsync();
             MessageBox.Log("Register Complete!");
             Debug0.Log("End Register");
+        }
+        // A salted PBKDF2 (HMAC-SHA1) hash, stored as "salt:hash" in place of the password; a null salt makes a new one.
+        public static string HashPass(string pass, byte[] salt)
+        {
+            if (salt == null)
+            {
+                salt = new byte[16];
+                using (RandomNumberGenerator random = RandomNumberGenerator.Create()) random.GetBytes(salt);
+            }
+            using (Rfc2898DeriveBytes hash = new Rfc2898DeriveBytes(pass ?? "", salt, 1300000))
+            {
+                return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(hash.GetBytes(20));
+            }
+        }
+        public static bool CheckPass(string stored, string pass)
+        {
+            string[] parts = (stored ?? "").Split(':');
+            try { return parts.Length == 2 && HashPass(pass, Convert.FromBase64String(parts[0])) == stored; }
+            catch (FormatException) { return false; }
         }
         public static async System.Threading.Tasks.Task<T> GetData<T>(int id)
         {

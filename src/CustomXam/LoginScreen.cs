@@ -51,7 +51,8 @@ namespace CustomXam
             for (int i = 0; i < int.Parse(FireBasePrefab.dbtime.Length); i++)
             {
                 Data user = await FireBasePrefab.GetData<Data>(i);
-                if (user.name == NameEntry.MyInput.Text && user.pass == PassEntry.MyInput.Text)
+                string pass = PassEntry.MyInput.Text;
+                if (user.name == NameEntry.MyInput.Text && await System.Threading.Tasks.Task.Run(() => FireBasePrefab.CheckPass(user.pass, pass)))
                 {
                     FireBasePrefab.data = user;
                     MessageBox.Log("Login Complete!");

@@ -40,10 +40,13 @@ namespace GpsBook.Tests
             Register(app, "bob", "bob@mail.test", "secret-b");
 
             JToken db = Phone.Db("");
-            Assert.Equal(JToken.Parse("{'id':'0','name':'ana','pass':'secret-a','email':'ana@mail.test','lat':'0','lng':'0','Online':'false','friends':'0_'}"), db["Db"][0]);
+            Assert.DoesNotContain("secret-", db.ToString());
+            JObject ana = (JObject)db["Db"][0];
+            ana.Remove("pass");
+            Assert.True(JToken.DeepEquals(JToken.Parse("{'id':'0','name':'ana','email':'ana@mail.test','lat':'0','lng':'0','Online':'false','friends':'0_'}"), ana));
             Assert.Equal("bob", (string)db["Db"][1]["name"]);
             Assert.Equal("1_", (string)db["Db"][1]["friends"]);
-            Assert.Equal(JToken.Parse("{'Length':'2','LastNameSaved':'bob','LastPassSaved':'secret-b'}"), db["DbTime"]);
+            Assert.True(JToken.DeepEquals(JToken.Parse("{'Length':'2','LastNameSaved':'bob','LastPassSaved':" + db["Db"][1]["pass"].ToString(Newtonsoft.Json.Formatting.None) + "}"), db["DbTime"]));
             string console = Phone.OnUi(() => Debug0.Consola.MyText.Text);
             Assert.Contains("\"pass\":\"***\"", console);
             Assert.DoesNotContain("secret-", console);
