@@ -1,4 +1,3 @@
-using System.Numerics;
 using Replicant;
 using Xamarin.Forms;
 
@@ -15,16 +14,11 @@ namespace CustomXam
 
             double WidthX = MyTransformer.scalerfinal.X * ResolutionS.ResolutionPercentage.X;
             double HeightX = MyTransformer.scalerfinal.Y * ResolutionS.ResolutionPercentage.Y;
-            float WidthImage = MyTransformer.scalerfinal.Z;
-
-            // Same scaled width and height as WidthX and HeightX, used only for the centring
-            // offset.
-            Vector3 VectorYZZ = new Vector3(MyTransformer.scalerfinal.X * ResolutionS.ResolutionPercentage.X, MyTransformer.scalerfinal.Y * ResolutionS.ResolutionPercentage.Y, 0);
 
             if (Centred)
             {
-                MyButton.TranslationX = MyTransformer.positionerfinal.X * ResolutionS.ResolutionPercentage.X - VectorYZZ.X / 2;
-                MyButton.TranslationY = MyTransformer.positionerfinal.Y * ResolutionS.ResolutionPercentage.Y - VectorYZZ.Y / 2;
+                MyButton.TranslationX = MyTransformer.positionerfinal.X * ResolutionS.ResolutionPercentage.X - WidthX / 2;
+                MyButton.TranslationY = MyTransformer.positionerfinal.Y * ResolutionS.ResolutionPercentage.Y - HeightX / 2;
             }
 
             if (!Centred)
