@@ -180,7 +180,7 @@ namespace GpsBook.Droid
 
         {
             // Resolution is refreshed each tick before Update so the layout follows size changes.
-            Time2.time = (float)Time2.FloatSecondsTime();
+            Time2.time = Time2.FloatSecondsTime();
             ScreenPx = Resources.DisplayMetrics;
             ResolutionS.DefResolutionS((int)MainPage.MySelf.Width, (int)MainPage.MySelf.Height);
             MainPage.MySelf.Update();
