@@ -162,7 +162,7 @@ namespace CustomXam
         {
             MessageBox.Log("Sending Data (A)\nPlease Wait");
           
-            FireSharp.Response.SetResponse response =await FireBasePrefab.client.SetAsync(link, MyObject);
+            await FireBasePrefab.client.SetAsync(link, MyObject);
             Debug0.Log("S: " + link + " (async) ");
             Debug0.Log("S: " + Redact(MyObject.ToJson()));
 
@@ -171,7 +171,7 @@ namespace CustomXam
         {
             MessageBox.Log("Sending Data (T)\nPlease Wait");
 
-                FireSharp.Response.SetResponse response = await FireBasePrefab.client.SetAsync(link, MyObject);
+                await FireBasePrefab.client.SetAsync(link, MyObject);
                 Debug0.Log("S: " + link + " (Task) ");
                 Debug0.Log("S: " + Redact(MyObject.ToJson()));
             
@@ -188,7 +188,7 @@ namespace CustomXam
         public static void SendData(string link, System.Object MyObject)
         {
             MessageBox.Log("Sending Data (S)\nPlease Wait");
-            FireSharp.Response.SetResponse response = FireBasePrefab.client.Set(link, MyObject);
+            FireBasePrefab.client.Set(link, MyObject);
             
             Debug0.Log("S: " + link + " (Sync) ");
             Debug0.Log("S: " + Redact(MyObject.ToJson()));
